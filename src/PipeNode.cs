@@ -19,7 +19,7 @@ namespace CybeRix.Controls
         private IPipeBody _body;
         private int _level = 0;
         private bool _blocked = false;
-        private PIPE_DIR _dir = PIPE_DIR.UNDEF;
+        private PIPE_DIR _dir = PIPE_DIR.UNDEFINE;
 
         #endregion
 
