@@ -1,0 +1,38 @@
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// The controls share one Windows Forms driver, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CybeRix.Controls.Tests
+{
+    static class Ui
+    {
+        /// <summary>Clicks a control as a mouse would, through its own OnMouseClick.</summary>
+        public static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+        }
+
+        /// <summary>What the control draws, at its own size.</summary>
+        public static Bitmap Draw(Control control)
+        {
+            var bitmap = new Bitmap(control.Width, control.Height);
+            control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
+            return bitmap;
+        }
+
+        public static void AssertPixel(Color expected, Bitmap bitmap, int x, int y)
+        {
+            Assert.Equal(expected.ToArgb(), bitmap.GetPixel(x, y).ToArgb());
+        }
+
+        public static bool Linked(PipeNode a, PipeNode b)
+        {
+            return a.ConnectedP.Contains(b) && b.ConnectedP.Contains(a);
+        }
+    }
+}
