@@ -62,6 +62,8 @@ namespace CybeRix.Controls
                 gp.AddLine(0, 0, width, height / 2);
                 gp.AddLine(width, height / 2, 0, height);
                 gp.AddLine(0, height, 0, 0);
+                // Closed explicitly: Mono clips an open figure's region to nothing.
+                gp.CloseFigure();
                 this.Region = new System.Drawing.Region(gp);
             }
             catch
@@ -75,8 +77,10 @@ namespace CybeRix.Controls
             try
             {
                 Graphics g = pe.Graphics;
-                int width = Convert.ToInt32(g.VisibleClipBounds.Width);
-                int height = Convert.ToInt32(g.VisibleClipBounds.Height);
+                // Its own size: under Mono the paint clip of a shaped control is offset, so the
+                // visible clip bounds come out empty.
+                int width = this.Width;
+                int height = this.Height;
                 
                 //绘制画笔
                 Pen pen = new Pen(Color.Black, 1);

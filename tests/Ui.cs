@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -22,6 +23,22 @@ namespace CybeRix.Controls.Tests
         {
             var bitmap = new Bitmap(control.Width, control.Height);
             control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
+            return bitmap;
+        }
+
+        /// <summary>What a shown control looks like on the screen, once its window has painted.</summary>
+        public static Bitmap Screen(Control control)
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            var bitmap = new Bitmap(control.Width, control.Height);
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                g.CopyFromScreen(control.PointToScreen(Point.Empty), Point.Empty, bitmap.Size);
+            }
             return bitmap;
         }
 
