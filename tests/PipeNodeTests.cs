@@ -6,15 +6,54 @@ namespace CybeRix.Controls.Tests
     public class PipeNodeTests
     {
         [Fact]
-        public void SettingGasOnASourceReachesALinkedNode()
+        public void LinkAndUnLinkWorkBothWaysAndListANeighbourOnce()
+        {
+            var a = new PipeNode();
+            var b = new PipeNode();
+
+            a.Link(b);
+            a.Link(b);
+            b.Link(a);
+            Assert.Equal(new[] { b }, a.ConnectedP);
+            Assert.Equal(new[] { a }, b.ConnectedP);
+
+            b.UnLink(a);
+            Assert.Empty(a.ConnectedP);
+            Assert.Empty(b.ConnectedP);
+        }
+
+        [Fact]
+        public void UnLinkAllDropsEveryNeighbourOnBothSides()
+        {
+            var hub = new PipeNode();
+            var neighbours = new[] { new PipeNode(), new PipeNode(), new PipeNode() };
+            foreach (var n in neighbours)
+                hub.Link(n);
+
+            hub.UnLinkAll();
+
+            Assert.Empty(hub.ConnectedP);
+            Assert.All(neighbours, n => Assert.Empty(n.ConnectedP));
+        }
+
+        [Fact]
+        public void SettingGasSpreadsAlongTheChainAndThroughTheBody()
         {
             var source = new PipeNode();
-            var next = new PipeNode();
-            source.Link(next);
+            var pipe = new PipeNode();
+            var column = new Column();
+            var beyond = new PipeNode();
+            source.Link(pipe);
+            pipe.Link(column.Points[0]);
+            column.Points[1].Link(beyond);
 
             source.Gas = Color.Red;
 
-            Assert.Equal(Color.Red, next.Gas);
+            Assert.Equal(Color.Red, pipe.Gas);
+            Assert.Equal(Color.Red, column.Points[0].Gas);
+            // Only the column, as the body of Points[0], hands the gas on to Points[1].
+            Assert.Equal(Color.Red, column.Points[1].Gas);
+            Assert.Equal(Color.Red, beyond.Gas);
         }
     }
 }

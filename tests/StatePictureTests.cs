@@ -37,7 +37,7 @@ namespace CybeRix.Controls.Tests
         {
             var fid = new FID();
             var pictures = new Image[3];
-            for (int status = 2; status >= 0; status--)
+            for (int status = 0; status <= 2; status++)
             {
                 fid.Status = status;
                 pictures[status] = fid.BackgroundImage;
