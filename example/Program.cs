@@ -35,7 +35,6 @@ namespace ControlsExample
             var column = new Column { Location = new Point(360, 50), Size = new Size(150, 60) };
             var selector = new ValveMultiSelector { Location = new Point(530, 20), Size = new Size(100, 100) };
 
-            source.Name = "source";
             source.Link(switchB.Points[0]);
             switchB.Points[1].Link(valve.Points[0]);
             valve.Points[1].Link(choise.Points[0]);
