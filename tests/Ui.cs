@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Threading;
@@ -16,6 +18,18 @@ namespace CybeRix.Controls.Tests
         {
             typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+        }
+
+        /// <summary>Clicks the control the given number of times and reads a value after each click.</summary>
+        public static List<int> ClickAndRead(Control control, Func<int> read, int clicks)
+        {
+            var seen = new List<int>();
+            for (int i = 0; i < clicks; i++)
+            {
+                Click(control);
+                seen.Add(read());
+            }
+            return seen;
         }
 
         /// <summary>What the control draws, at its own size.</summary>

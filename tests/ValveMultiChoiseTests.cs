@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Xunit;
@@ -33,13 +32,8 @@ namespace CybeRix.Controls.Tests
         public void AClickStepsThroughThePortsAndWraps()
         {
             var valve = new ValveMultiChoise { StartNum = 2 };
-            var seen = new List<int>();
 
-            for (int i = 0; i < 5; i++)
-            {
-                Ui.Click(valve);
-                seen.Add(valve.Selected);
-            }
+            var seen = Ui.ClickAndRead(valve, () => valve.Selected, 5);
 
             Assert.Equal(new[] { 2, 3, 4, 5, 2 }, seen);
         }
