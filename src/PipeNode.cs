@@ -20,6 +20,7 @@ namespace CybeRix.Controls
         private int _level = 0;
         private bool _blocked = false;
         private PIPE_DIR _dir = PIPE_DIR.UNDEFINE;
+        private bool _spreading = false;
 
         #endregion
 
@@ -134,6 +135,11 @@ namespace CybeRix.Controls
         /// <param name="node">上一步的对象</param>
         public void SpreadGas(PipeNode node = null)
         {
+            // A node that is still spreading lies on the current path, so the colour has come
+            // round a closed loop; going on would circle it forever.
+            if (_spreading)
+                return;
+            _spreading = true;
             try
             {
                 // With no source node this is the starting call, and _gas already holds the new
@@ -157,6 +163,10 @@ namespace CybeRix.Controls
             }
             catch
             {
+            }
+            finally
+            {
+                _spreading = false;
             }
         }
 

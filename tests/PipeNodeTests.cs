@@ -55,5 +55,29 @@ namespace CybeRix.Controls.Tests
             Assert.Equal(Color.Red, column.Points[1].Gas);
             Assert.Equal(Color.Red, beyond.Gas);
         }
+
+        class CountingBody : IPipeBody
+        {
+            public int Calls;
+            public void OnNodeChanged(PipeNode p) { Calls++; }
+        }
+
+        [Fact]
+        public void SettingGasOnAClosedLoopReachesEveryNodeAndEnds()
+        {
+            var loop = new[] { new PipeNode(), new PipeNode(), new PipeNode() };
+            var bodies = new[] { new CountingBody(), new CountingBody(), new CountingBody() };
+            for (int i = 0; i < 3; i++)
+            {
+                loop[i].SetBody(bodies[i]);
+                loop[i].Link(loop[(i + 1) % 3]);
+            }
+
+            loop[0].Gas = Color.Red;
+
+            Assert.All(loop, n => Assert.Equal(Color.Red, n.Gas));
+            // Once for each way round from the source; circling the loop would tell them thousands of times.
+            Assert.All(bodies, b => Assert.InRange(b.Calls, 1, 2));
+        }
     }
 }
