@@ -110,6 +110,10 @@ namespace CybeRix.Controls
 
         private void OnPortNumChanged(int value)
         {
+            // With an even count the last port may be linked round to port 0; that pair does not
+            // outlast the count, so it is dropped before RefreshLink pairs the ports anew.
+            if (_portNum > 0 && _portNum % 2 == 0)
+                _points[_portNum - 1].UnLink(_points[0]);
             _portNum = value;
             if(_points.Count<_portNum)
             {
@@ -193,6 +197,7 @@ namespace CybeRix.Controls
 
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             if (Size.Height != Size.Width)
             {
                 Size = new System.Drawing.Size(Size.Width, Size.Width);
@@ -200,7 +205,10 @@ namespace CybeRix.Controls
 
             System.Drawing.Drawing2D.GraphicsPath p = new System.Drawing.Drawing2D.GraphicsPath();
             p.AddEllipse(0, 0, this.Width, this.Height);
+            Region old = Region;
             Region = new Region(p);
+            old?.Dispose();
+            p.Dispose();
         }
 
         protected override void OnTextChanged(EventArgs e)
@@ -249,6 +257,7 @@ namespace CybeRix.Controls
                         g.DrawArc(pi, this.Width / 10, this.Height / 10, this.Width*8 / 10, this.Height*8 / 10, 360 * i / _portNum, 360 / _portNum);
                         g.DrawArc(p, this.Width / 10 - normal_width, this.Height / 10 - normal_width, this.Width * 8 / 10 + normal_width * 2, this.Height * 8 / 10 + normal_width * 2, 360 * i / _portNum, 360 / _portNum);
                         g.DrawArc(p, this.Width / 10 + normal_width, this.Height / 10 + normal_width, this.Width * 8 / 10 - normal_width*2, this.Height * 8 / 10 - normal_width*2, 360 * i / _portNum, 360 / _portNum);
+                        pi.Dispose();
                     }
                 }
 
@@ -278,6 +287,7 @@ namespace CybeRix.Controls
                         SizeF s = g.MeasureString(i.ToString(), this.Font);
                         g.DrawString(i.ToString(), this.Font, Brushes.Black, mx - s.Width * 7 / 16, my - s.Height * 7 / 16);
                     }
+                    pi.Dispose();
                 }
 
                 if(!string.IsNullOrEmpty(Text))
@@ -285,6 +295,7 @@ namespace CybeRix.Controls
                     SizeF s = g.MeasureString(Text, this.Font);
                     g.DrawString(Text, this.Font, Brushes.Black, this.Width / 2 - s.Width * 7 / 16, this.Height / 2 - s.Height * 7 / 16);
                 }
+                p.Dispose();
             }
             catch { }
         }

@@ -47,6 +47,19 @@ namespace CybeRix.Controls.Tests
         }
 
         [Fact]
+        public void RaisingPortNumOnACheckedValveMovesTheLastPairOnFromPortZero()
+        {
+            var valve = new Valve { Checked = true };
+
+            valve.PortNum = 6;
+
+            var p = valve.Points;
+            Assert.True(Ui.Linked(p[3], p[4]));
+            Assert.True(Ui.Linked(p[5], p[0]));
+            Assert.False(Ui.Linked(p[3], p[0]));
+        }
+
+        [Fact]
         public void TheArcsAreDrawnInTheirPortsGas()
         {
             var valve = new Valve { Size = new Size(100, 100) };
