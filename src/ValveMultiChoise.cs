@@ -173,8 +173,8 @@ namespace CybeRix.Controls
         }
 
         /// <summary>
-        /// StartP, OutP, StartNum and StartAngle only repaint. Links and gas follow StartNum only
-        /// after the next Selected or PortNum change.
+        /// StartP, OutP and StartAngle only repaint. StartNum also relinks, since Selected counts
+        /// from it.
         /// </summary>
         private void OnStartPChanged(int value)
         {
@@ -217,6 +217,7 @@ namespace CybeRix.Controls
         private void OnStartNumChanged(int value)
         {
             _startNum = value;
+            RefreshPoint();
             Invalidate();
         }
 
@@ -325,6 +326,7 @@ namespace CybeRix.Controls
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             if (Size.Height != Size.Width)
             {
                 Size = new System.Drawing.Size(Size.Width, Size.Width);
@@ -332,7 +334,10 @@ namespace CybeRix.Controls
 
             System.Drawing.Drawing2D.GraphicsPath p = new System.Drawing.Drawing2D.GraphicsPath();
             p.AddEllipse(0, 0, this.Width, this.Height);
+            Region old = Region;
             Region = new Region(p);
+            old?.Dispose();
+            p.Dispose();
         }
 
         protected override void OnTextChanged(EventArgs e)
@@ -386,10 +391,12 @@ namespace CybeRix.Controls
                 for (int i = 0; i < _portNum; ++i)
                 {
                     SolidBrush pi;
+                    // Position i shows port (i + StartP) % PortNum, the one its number names.
+                    int port = (i + _startP) % _portNum;
 
-                    if (i < _points.Count)
+                    if (port < _points.Count)
                     {
-                        pi = new SolidBrush(_points[i].Gas);
+                        pi = new SolidBrush(_points[port].Gas);
                     }
                     else
                     {
@@ -421,6 +428,7 @@ namespace CybeRix.Controls
                         // The text is offset by 7/16 of its measured size rather than half.
                         g.DrawString(v.ToString(), this.Font, Brushes.Black, x - s.Width * 7 / 16, y - s.Height * 7 / 16);
                     }
+                    pi.Dispose();
                 }
                 {
                     int x, y;
@@ -446,6 +454,10 @@ namespace CybeRix.Controls
                     SizeF s = g.MeasureString(Text, this.Font);
                     g.DrawString(Text, this.Font, Brushes.Black, this.Width / 2 - s.Width * 7 / 16, this.Height / 2 - s.Height * 7 / 16);
                 }
+                p.Dispose();
+                selectPen.Dispose();
+                brush.Dispose();
+                backPen.Dispose();
             }
             catch { }
         }

@@ -287,6 +287,8 @@ namespace CybeRix.Controls
         private void OnStartNumChanged(int value)
         {
             _startNum = value;
+            // Selected counts from StartNum, so the selected port and its links move with it.
+            RefreshPoint();
             Invalidate();
         }
 
@@ -418,6 +420,7 @@ namespace CybeRix.Controls
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             //保证为正方形
             if (Size.Height != Size.Width)
             {
@@ -428,7 +431,10 @@ namespace CybeRix.Controls
             var path = new GraphicsPath();//新建一个path
             path.AddEllipse(0, 0, Width, Height); //给path添加一个椭圆
             // The round region limits both drawing and mouse clicks to the circle.
+            var old = Region;
             Region = new Region(path);    //把椭圆转化为region赋值给控件
+            old?.Dispose();
+            path.Dispose();
         }
 
         /// <summary>
@@ -454,11 +460,11 @@ namespace CybeRix.Controls
                 Pen statePen0, blackPen0;
 
                 int nodeR = 2 * _portR;
-                // Selected node index. Negative values clamp to 0, and values past the list draw
-                // the hub and outlet in white.
+                // Selected node index. Negative values clamp to 0, and values past the last port
+                // draw the hub and outlet in white.
                 var t = _selected - _startNum;
                 if (t < 0) t = 0;
-                if (t < _points.Count)
+                if (t < _portNum)
                 {
                     statePen0 = new Pen(_points[t].Gas, 2 * _pipeR);
                     nodeState = new SolidBrush(_points[t].Gas);

@@ -26,6 +26,23 @@ namespace CybeRix.Controls.Tests
             // Past the last port nothing is linked.
             valve.Selected = 5;
             Assert.Empty(LinkedToOutlet(valve));
+
+            // StartNum set after Selected, as the designer writes them, moves the link as well.
+            valve.StartNum = 3;
+            Assert.Equal(new[] { 2 }, LinkedToOutlet(valve));
+        }
+
+        [Fact]
+        public void WithStartPEachPortIsDrawnWhereItsNumberStands()
+        {
+            var valve = new ValveMultiChoise { Size = new Size(100, 100), StartP = 1 };
+            valve.Points[1].SetGasWithoutSpread(Color.Blue);
+            valve.Selected = 1;
+
+            // Position 0, on the right, is numbered 1: it shows port 1, and the pipe runs to it.
+            var drawn = Ui.Draw(valve);
+            Ui.AssertPixel(Color.Blue, drawn, 90, 50);
+            Ui.AssertPixel(Color.White, drawn, 50, 90);
         }
 
         [Fact]

@@ -30,6 +30,10 @@ namespace CybeRix.Controls.Tests
 
             AssertLinks(valve, 2);
             Assert.Equal(Color.Red, valve.OutPoint.Gas);
+
+            // StartNum set after Selected, as the designer writes them, moves the selection.
+            valve.StartNum = 1;
+            AssertLinks(valve, 1);
         }
 
         [Fact]
