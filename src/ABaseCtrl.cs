@@ -64,6 +64,13 @@ namespace CybeRix.Controls
         }
 
         /// <summary>
+        /// The control's size in the frame that OnPaint rotates to: Width and Height swap places
+        /// for the vertical rotations.
+        /// </summary>
+        protected Size RotatedSize =>
+            Rotation == ROTATION_DIR.VERTICAL_LEFT || Rotation == ROTATION_DIR.VERTICAL_RIGHT ? new Size(Height, Width) : Size;
+
+        /// <summary>
         /// Rotation更改时，会导致重绘
         /// </summary>
         /// <param name="value"></param>

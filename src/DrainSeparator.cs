@@ -48,10 +48,9 @@ namespace CybeRix.Controls
             try
             {
                 Graphics g = pe.Graphics;
-                // Sizes come from the visible clip bounds rather than Width and Height, so the
-                // shape fills the clip area being repainted.
-                int w = Convert.ToInt32(g.VisibleClipBounds.Width);
-                int h = Convert.ToInt32(g.VisibleClipBounds.Height);
+                // The whole control's size, whatever part of it is repainted.
+                int w = Width;
+                int h = Height;
 
                 Pen p = new Pen(Color.Black, 1);
                 SolidBrush brush = new SolidBrush(_innerColor);

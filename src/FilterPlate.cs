@@ -42,16 +42,15 @@ namespace CybeRix.Controls
 
         protected override void OnPaint(PaintEventArgs pe)
         {
-            // Must stay first, because it applies the Rotation transform. VisibleClipBounds is
-            // read in world coordinates afterwards, so for vertical rotations w and h come out
-            // swapped.
+            // Must stay first, because it applies the Rotation transform; for vertical rotations
+            // w and h come out swapped, as RotatedSize gives them.
             base.OnPaint(pe);
 
             try
             {
                 Graphics g = pe.Graphics;
-                int w = Convert.ToInt32(g.VisibleClipBounds.Width);
-                int h = Convert.ToInt32(g.VisibleClipBounds.Height);
+                int w = RotatedSize.Width;
+                int h = RotatedSize.Height;
 
                 Pen pOut = new Pen(ForeColor, _lineWidth);
                 Pen pIn = new Pen(ForeColor, _lineWidth);

@@ -25,8 +25,8 @@ namespace CybeRix.Controls
             try
             {
                 Graphics g = pe.Graphics;
-                int width = Convert.ToInt32(g.VisibleClipBounds.Width);
-                int height = Convert.ToInt32(g.VisibleClipBounds.Height);
+                int width = RotatedSize.Width;
+                int height = RotatedSize.Height;
 
                 //绘制画笔
                 Pen pen = new Pen(Color.Black, 1);

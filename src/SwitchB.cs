@@ -31,8 +31,8 @@ namespace CybeRix.Controls
                 SolidBrush sb = new SolidBrush(GetColor());
 
                 //球阀
-                int _width = Convert.ToInt32(g.VisibleClipBounds.Width);
-                int _height = Convert.ToInt32(g.VisibleClipBounds.Height);
+                int _width = RotatedSize.Width;
+                int _height = RotatedSize.Height;
                 // The ball is centred at (w/2, 3h/4). At 40x40 with Diameter 20 the rect is (10,
                 // 20, 20, 20).
                 Rectangle rect = new Rectangle(_width / 2 - this.Diameter / 2, _height * 3 / 4 - this.Diameter / 2, Diameter, Diameter);

@@ -33,8 +33,8 @@ namespace CybeRix.Controls
                 SolidBrush sb2 = new SolidBrush(Color.White);
                 SolidBrush sb = new SolidBrush(GetColor());
 
-                int _width = Convert.ToInt32(g.VisibleClipBounds.Width);
-                int _height = Convert.ToInt32(g.VisibleClipBounds.Height);
+                int _width = RotatedSize.Width;
+                int _height = RotatedSize.Height;
                 int _height2 = _height / 4;
                 
                 // Actuator triangle. At 80x80 its corners are (40,10), (70,10) and (40,60).

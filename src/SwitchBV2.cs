@@ -25,8 +25,8 @@ namespace CybeRix.Controls
             try
             {
                 Graphics g = pe.Graphics;
-                int _width = Convert.ToInt32(g.VisibleClipBounds.Width);
-                int _height = Convert.ToInt32(g.VisibleClipBounds.Height);
+                int _width = RotatedSize.Width;
+                int _height = RotatedSize.Height;
                 //绘制画笔
                 Pen pen = new Pen(Color.Black, 1);
 

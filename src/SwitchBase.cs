@@ -141,6 +141,18 @@ namespace CybeRix.Controls
         }
 
         /// <summary>
+        /// The control's size in the frame that OnPaint rotates to: Width and Height swap places
+        /// for the vertical rotations.
+        /// </summary>
+        protected Size RotatedSize
+        {
+            get
+            {
+                return Rotation == ROTATION_DIR.HORIZON ? Size : new Size(Height, Width);
+            }
+        }
+
+        /// <summary>
         /// 阀的气路点
         /// </summary>
         [Category("自定义属性"), Description("阀的气路点")]
@@ -236,9 +248,9 @@ namespace CybeRix.Controls
                     g.RotateTransform(-90f);
                 }
 
-                // Read after the transform so width and height come out in the rotated frame.
-                int _width = Convert.ToInt32(g.VisibleClipBounds.Width);
-                int _height = Convert.ToInt32(g.VisibleClipBounds.Height);
+                // The whole control's size in the rotated frame, whatever part of it is repainted.
+                int _width = RotatedSize.Width;
+                int _height = RotatedSize.Height;
 
                 //绘制画笔
                 Pen pen = new Pen(Color.Black, 1);

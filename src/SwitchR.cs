@@ -29,8 +29,8 @@ namespace CybeRix.Controls
                 Graphics g = pe.Graphics;
                 //绘制画笔
                 Pen pen = new Pen(Color.Black, 1);
-                int _width = Convert.ToInt32(g.VisibleClipBounds.Width);
-                int _height = Convert.ToInt32(g.VisibleClipBounds.Height);
+                int _width = RotatedSize.Width;
+                int _height = RotatedSize.Height;
                 //调节器
                 g.DrawLine(pen, _width / 2, _height * 3 / 4, _width / 2, _height / 2);
                 // Zigzag between w/2 ± w/8. At 80x80 the stem runs from the ball centre (40,60) up

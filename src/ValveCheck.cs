@@ -24,9 +24,9 @@ namespace CybeRix.Controls
             try
             {
                 Graphics g = pe.Graphics;
-                // The sizes come from the visible clip bounds rather than the control size.
-                int mx = Convert.ToInt32(g.VisibleClipBounds.Width);
-                int my = Convert.ToInt32(g.VisibleClipBounds.Height);
+                // The whole control's size in the rotated frame, whatever part of it is repainted.
+                int mx = RotatedSize.Width;
+                int my = RotatedSize.Height;
 
                 Pen p = new Pen(Color.Black, 1);
                 SolidBrush brush = new SolidBrush(Color.Black);

@@ -61,5 +61,30 @@ namespace CybeRix.Controls.Tests
             Ui.AssertPixel(Color.Black, check, 39, 20);
             Assert.NotEqual(Color.Black.ToArgb(), check.GetPixel(30, 10).ToArgb());
         }
+
+        [Fact]
+        public void APartialRepaintDrawsItsPartAtTheControlsOwnSize()
+        {
+            // Each control repaints only its far half, as when another window uncovers it.
+            var right = new Rectangle(40, 0, 40, 80);
+            var bottom = new Rectangle(0, 40, 80, 40);
+            var cases = new (Control control, Rectangle clip, int x, int y, Color expected)[]
+            {
+                (new DrainSeparator { Size = new Size(40, 80), InnerColor = Color.SkyBlue }, bottom, 5, 50, Color.SkyBlue),
+                (new ValveCheck { Size = new Size(40, 40) }, new Rectangle(20, 0, 20, 40), 39, 20, Color.Black),
+                (new FilterPlate { Size = new Size(20, 40) }, new Rectangle(10, 0, 10, 40), 19, 20, Color.Black),
+                (new FilterPlate { Size = new Size(40, 20), Rotation = ABaseCtrl.ROTATION_DIR.VERTICAL_LEFT }, new Rectangle(0, 10, 40, 10), 20, 18, Color.Black),
+                (new PumpP { Size = new Size(40, 40), InnerColor = Color.Orange }, new Rectangle(20, 0, 20, 40), 30, 20, Color.Orange),
+                (new SteamTrap { Size = new Size(40, 40), InnerColor = Color.Blue }, new Rectangle(20, 0, 20, 40), 28, 28, Color.Blue),
+                (new SwitchB { Size = new Size(80, 80), InnerColor = Color.Blue, Checked = true }, bottom, 5, 60, Color.Blue),
+                (new SwitchR { Size = new Size(80, 80) }, bottom, 40, 50, Color.Black),
+                (new SwitchBP { Size = new Size(80, 80) }, right, 55, 10, Color.Black),
+                (new SwitchBV { Size = new Size(80, 80) }, right, 50, 10, Color.Black),
+                (new SwitchBV2 { Size = new Size(80, 80) }, right, 50, 10, Color.Black),
+            };
+
+            foreach (var c in cases)
+                Ui.AssertPixel(c.expected, Ui.DrawPart(c.control, c.clip), c.x, c.y);
+        }
     }
 }

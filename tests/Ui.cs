@@ -40,6 +40,19 @@ namespace CybeRix.Controls.Tests
             return bitmap;
         }
 
+        /// <summary>What the control draws when only the clip part of it is repainted.</summary>
+        public static Bitmap DrawPart(Control control, Rectangle clip)
+        {
+            var bitmap = new Bitmap(control.Width, control.Height);
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                g.SetClip(clip);
+                typeof(Control).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(control, new object[] { new PaintEventArgs(g, clip) });
+            }
+            return bitmap;
+        }
+
         /// <summary>What a shown control looks like on the screen, once its window has painted.</summary>
         public static Bitmap Screen(Control control)
         {
