@@ -69,12 +69,16 @@ namespace CybeRix.Controls
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             //宽高比1：1
             if (Size.Height != Size.Width)
                 Size = new Size(this.Size.Width, this.Size.Width);
             GraphicsPath gp = new GraphicsPath();
             gp.AddEllipse(0, 0, this.Width, this.Height);
+            Region old = this.Region;
             this.Region = new System.Drawing.Region(gp);
+            old?.Dispose();
+            gp.Dispose();
         }
 
         protected override void OnPaint(PaintEventArgs pe)

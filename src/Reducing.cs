@@ -52,6 +52,7 @@ namespace CybeRix.Controls
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             //绘制减压阀半菱形
             try
             {
@@ -64,7 +65,10 @@ namespace CybeRix.Controls
                 gp.AddLine(0, height, 0, 0);
                 // Closed explicitly: Mono clips an open figure's region to nothing.
                 gp.CloseFigure();
+                Region old = this.Region;
                 this.Region = new System.Drawing.Region(gp);
+                old?.Dispose();
+                gp.Dispose();
             }
             catch
             { }

@@ -46,6 +46,18 @@ namespace CybeRix.Controls.Tests
         }
 
         [Fact]
+        public void ReducingRaisesResize()
+        {
+            var reducing = new Reducing();
+            int raised = 0;
+            reducing.Resize += (s, e) => raised++;
+
+            reducing.Size = new Size(40, 20);
+
+            Assert.Equal(1, raised);
+        }
+
+        [Fact]
         public void FilterPlateAndValveCheckDrawTheirLines()
         {
             var plate = Ui.Draw(new FilterPlate { Size = new Size(20, 40) });
