@@ -481,6 +481,8 @@ namespace CybeRix.Controls
                 for (int i = 0; i < _portNum; i++)
                 {
                     SolidBrush portState;
+                    // Each port draws with a pen of its own; the one before is done with.
+                    statePen0.Dispose();
                     // Angles are in radians, StartAngle included. Outer nodes sit at 9/20 of the
                     // size from the centre and inner nodes at 1/4, using integer division. With
                     // Width 100 that is 45 and 25 pixels.
@@ -529,12 +531,14 @@ namespace CybeRix.Controls
                         g.DrawString(tag.ToString(), Font, Brushes.Black, x2 - (tempSize.Width * 7) / 16,
                             y2 - (tempSize.Height * 7) / 16);
                     }
+                    portState.Dispose();
                 }
                 // The outlet sits halfway between positions OutP and OutP + 1. With PortNum 4 and
                 // StartAngle 0, OutP 0 gives pi/4. Its radius stays nodeR/2 inside the edge so the
                 // node is not cut off by the round region.
                 int xout = Convert.ToInt32(((Width / 2) - nodeR / 2) * Math.Cos(Math.PI * (2 * _outP + 1) / _portNum + StartAngle)) + Width / 2;
                 int yout = Convert.ToInt32(((Height / 2) - nodeR / 2) * Math.Sin(Math.PI * (2 * _outP + 1) / _portNum + StartAngle)) + Height / 2;
+                statePen0.Dispose();
                 statePen0 = new Pen(_outPoint.Gas, 2 * _pipeR);
                 g.DrawLine(blackPen0, xout, yout, Width / 2, Height / 2);
                 g.DrawLine(statePen0, xout, yout, Width / 2, Height / 2);
@@ -549,6 +553,10 @@ namespace CybeRix.Controls
                     var tempSize = g.MeasureString(Text, Font);
                     g.DrawString(Text, Font, Brushes.Black, Width / 2 - (tempSize.Width * 7) / 16, Height / 2 - (tempSize.Height * 7) / 16);
                 }
+                blackPen.Dispose();
+                nodeState.Dispose();
+                statePen0.Dispose();
+                blackPen0.Dispose();
             }
             catch { }
         }
