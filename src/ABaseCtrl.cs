@@ -29,7 +29,7 @@ namespace CybeRix.Controls
 
         [Category("自定义属性")]
         [Description("管道内部颜色")]
-        [DefaultValue(0)]
+        [DefaultValue(typeof(Color), "ControlDark")]
         public Color InnerColor
         {
             get => _innerColor;

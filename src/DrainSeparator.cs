@@ -22,7 +22,7 @@ namespace CybeRix.Controls
 
         [Category("自定义属性")]
         [Description("管道内部颜色")]
-        [DefaultValue(0)]
+        [DefaultValue(typeof(Color), "ControlDark")]
         public Color InnerColor
         {
             get => _innerColor;
@@ -73,6 +73,9 @@ namespace CybeRix.Controls
 
                 // 画中间圆
                 g.DrawEllipse(p, w / 2 - w / 6, h * 2/ 3 - w / 6, w /3, w /3);
+                p.Dispose();
+                brush.Dispose();
+                path.Dispose();
             }
             catch
             {

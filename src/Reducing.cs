@@ -22,7 +22,7 @@ namespace CybeRix.Controls
         /// <summary>
         /// 管道内部颜色
         /// </summary>
-        [Category("自定义属性"), Description("管道内部颜色"), DefaultValue(0)]
+        [Category("自定义属性"), Description("管道内部颜色"), DefaultValue(typeof(Color), "ControlDark")]
         public Color InnerColor
         {
             get
@@ -100,6 +100,9 @@ namespace CybeRix.Controls
                 // Fill before outline so the border is not painted over.
                 g.FillPath(sb, gp);
                 g.DrawPath(pen, gp);
+                pen.Dispose();
+                sb.Dispose();
+                gp.Dispose();
             }
             catch
             { }

@@ -182,7 +182,7 @@ namespace CybeRix.Controls
         /// <summary>
         /// 管道内部颜色
         /// </summary>
-        [Category("自定义属性"), Description("管道内部颜色"), DefaultValue(0)]
+        [Category("自定义属性"), Description("管道内部颜色"), DefaultValue(typeof(Color), "ControlDark")]
         public Color InnerColor
         {
             get
@@ -282,7 +282,11 @@ namespace CybeRix.Controls
                     Rectangle rect = new Rectangle(0, 0, _width, _height / 2);
 
                     g.DrawString(this.Text, this.Font, Brushes.Black, rect, format);
+                    format.Dispose();
                 }
+                sb.Dispose();
+                pen.Dispose();
+                pen1.Dispose();
             }
             catch
             { }
