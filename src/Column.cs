@@ -205,6 +205,10 @@ namespace CybeRix.Controls
                     // 画下横接着色
                     g.DrawLine(pColored, leftBias + i * circleD + ovalWidth / 2, Height - _terminalD / 2 - 1, Width - 2, Height - _terminalD / 2 - 1);
                 }
+                p.Dispose();
+                brush.Dispose();
+                pWight.Dispose();
+                pColored.Dispose();
             }
             catch
             {

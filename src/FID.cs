@@ -136,12 +136,15 @@ namespace CybeRix.Controls
                 // at (40, 60).
                 if (_status == 3)
                 {
-                    g.FillEllipse(new SolidBrush(Color.Black), Width * 2/3, Height * 3 / 4, 4, 4);
+                    g.FillEllipse(Brushes.Black, Width * 2/3, Height * 3 / 4, 4, 4);
                 }
                 else if (_isIgniting)
                 {
                     g.FillEllipse(onOff, Width * 2 / 3, Height * 3 / 4, 4, 4);
                 }
+                pOnOff.Dispose();
+                onOff.Dispose();
+                pred_transparent.Dispose();
             }
             catch
             {

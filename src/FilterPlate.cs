@@ -63,6 +63,9 @@ namespace CybeRix.Controls
                 g.DrawLine(pOut, _lineWidth / 2, 0, _lineWidth / 2, h);
                 g.DrawLine(pIn, w / 2, 0, w / 2, h);
                 g.DrawLine(pOut, w - 1 - _lineWidth / 2, 0, w - 1 - _lineWidth / 2, h);
+                pOut.Dispose();
+                pIn.Dispose();
+                brush.Dispose();
             }
             catch
             {

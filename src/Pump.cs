@@ -99,7 +99,9 @@ namespace CybeRix.Controls
                     // Offsets by 7/16 of the text size, not half. For a 40-px pump with text 16
                     // wide, x = 20 - 7 = 13.
                     g.DrawString(Text, Font, brush, Width/2 - size.Width*7/16, Height/2 - size.Height*7/16);
+                    brush.Dispose();
                 }
+                pen.Dispose();
             }
             catch
             { }

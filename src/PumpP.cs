@@ -38,6 +38,8 @@ namespace CybeRix.Controls
                 // run (20,1)-(39,20) and (20,39)-(39,20).
                 g.DrawLine(pen, width / 2, 1, width - 1, height / 2);
                 g.DrawLine(pen, width / 2, height - 1, width - 1, height / 2);
+                pen.Dispose();
+                sb.Dispose();
             }
             catch
             { }

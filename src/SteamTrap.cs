@@ -44,6 +44,10 @@ namespace CybeRix.Controls
                 g.FillPath(sb, gp);
                 //镂空外圈
                 g.DrawEllipse(pen, 1, 1, (int)width - 2, (int)height - 2);
+                pen.Dispose();
+                sb.Dispose();
+                sb2.Dispose();
+                gp.Dispose();
             }
             catch
             { }

@@ -38,6 +38,8 @@ namespace CybeRix.Controls
                 Rectangle rect = new Rectangle(_width / 2 - this.Diameter / 2, _height * 3 / 4 - this.Diameter / 2, Diameter, Diameter);
                 g.FillEllipse(sb, rect);
                 g.DrawEllipse(pen, rect);
+                pen.Dispose();
+                sb.Dispose();
             }
             catch
             { }

@@ -77,6 +77,12 @@ namespace CybeRix.Controls
                 // is skipped.
                 Font font = new Font("微软雅黑", _width / 8, FontStyle.Regular);
                 g.DrawString("PI", font, Brushes.Black, rect2, format);
+                font.Dispose();
+                format.Dispose();
+                pen.Dispose();
+                sb2.Dispose();
+                sb.Dispose();
+                path.Dispose();
             }
             catch
             { }

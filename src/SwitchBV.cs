@@ -58,6 +58,10 @@ namespace CybeRix.Controls
                 // The knob has diameter w/8 and is centred on the end of the bar at (3w/4, h/8).
                 // Both offsets use w/16 so it stays round.
                 g.DrawEllipse(pen, _width * 3 / 4 - _width / 16, _height / 8 - _width/16, _width / 8, _width / 8);
+                pen.Dispose();
+                sb2.Dispose();
+                sb.Dispose();
+                path.Dispose();
             }
             catch
             { }

@@ -62,6 +62,10 @@ namespace CybeRix.Controls
                 g.FillEllipse(sb2, _width * 3 / 4 - _width / 16, _height / 8 - _width / 16, _width / 8, _width / 8);
                 // The knob has diameter w/8 and is centred on (3w/4, h/8).
                 g.DrawEllipse(pen, _width * 3 / 4 - _width / 16, _height / 8 - _width / 16, _width / 8, _width / 8);
+                pen.Dispose();
+                sb2.Dispose();
+                sb.Dispose();
+                path.Dispose();
             }
             catch
             { }

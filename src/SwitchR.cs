@@ -41,7 +41,7 @@ namespace CybeRix.Controls
                 g.DrawLine(pen, _width / 2 - _width / 8, _height / 2 - _height * 3 / 16, _width / 2 + _width / 8, _height / 2 - _height / 8);
                 g.DrawLine(pen, _width / 2 - _width / 8, _height / 2 - _height * 3 / 16, _width / 2, _height / 2 - _height / 4);
                 g.DrawLine(pen, _width / 2, 0, _width / 2, _height / 2 - _height / 4);
-
+                pen.Dispose();
             }
             catch
             { }

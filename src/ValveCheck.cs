@@ -38,6 +38,8 @@ namespace CybeRix.Controls
                 // keeps these lines inside the last pixel row and column.
                 g.DrawLine(p, 4, 4, mx - 1, my - 1);
                 g.DrawLine(p, mx - 1, my - 1, mx - 1, 1);
+                p.Dispose();
+                brush.Dispose();
             }
             catch { }
         }
