@@ -32,7 +32,7 @@ namespace CybeRix.Controls
         /// </summary>
         [Category("自定义属性")]
         [Description("FID颜色")]
-        [DefaultValue(0)]
+        [DefaultValue(typeof(Color), "Control")]
         public Color FIDColor
         {
             get => _color;
