@@ -162,6 +162,12 @@ namespace CybeRix.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                FIDState0.Dispose();
+                FIDState1.Dispose();
+                FIDState2.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -98,6 +98,13 @@ namespace CybeRix.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                State_Left.Dispose();
+                State_Up.Dispose();
+                State_Right.Dispose();
+                State_Down.Dispose();
+            }
             base.Dispose(disposing);
         }
 

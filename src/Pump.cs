@@ -113,6 +113,11 @@ namespace CybeRix.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                State0.Dispose();
+                State1.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -74,6 +74,11 @@ namespace CybeRix.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                TCDState0.Dispose();
+                TCDState1.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -534,6 +534,11 @@ namespace CybeRix.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                ValveState0.Dispose();
+                ValveState1.Dispose();
+            }
             base.Dispose(disposing);
         }
 

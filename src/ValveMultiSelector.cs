@@ -609,6 +609,11 @@ namespace CybeRix.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                ValveState0.Dispose();
+                ValveState1.Dispose();
+            }
             base.Dispose(disposing);
         }
 
