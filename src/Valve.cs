@@ -276,12 +276,12 @@ namespace CybeRix.Controls
 
                     // The port dot diameter is a tenth of the width, centred on the same radius as
                     // the arcs.
-                    int pr = this.Width / 10;
+                    int portD = this.Width / 10;
                     int mx, my;
                     mx = Convert.ToInt32(this.Width*2/5 * Math.Cos(Math.PI * 2* i / _portNum)) + this.Width / 2;
                     my = Convert.ToInt32(this.Height*2/5 * Math.Sin(Math.PI * 2 * i / _portNum)) + this.Height / 2;
-                    g.FillEllipse(pi, mx - pr / 2, my - pr / 2, pr, pr);
-                    g.DrawEllipse(p, mx - pr / 2, my - pr / 2, pr, pr);
+                    g.FillEllipse(pi, mx - portD / 2, my - portD / 2, portD, portD);
+                    g.DrawEllipse(p, mx - portD / 2, my - portD / 2, portD, portD);
                     if (_showIndex)
                     {
                         SizeF s = g.MeasureString(i.ToString(), this.Font);

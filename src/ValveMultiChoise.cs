@@ -361,8 +361,7 @@ namespace CybeRix.Controls
                 SolidBrush brush;
                 Pen selectPen, backPen;
 
-                // portr is a diameter; PortR is the radius.
-                int portr = _portR*2;
+                int portD = _portR*2;
 
                 int selectV = _selected-_startNum;
                 if(selectV<0)
@@ -420,8 +419,8 @@ namespace CybeRix.Controls
                         g.DrawLine(selectPen, x, y, this.Width / 2, this.Height / 2);
                     }
 
-                    g.FillEllipse(pi, x - portr / 2, y - portr / 2, portr, portr);
-                    g.DrawEllipse(p, x - portr / 2, y - portr / 2, portr, portr);
+                    g.FillEllipse(pi, x - portD / 2, y - portD / 2, portD, portD);
+                    g.DrawEllipse(p, x - portD / 2, y - portD / 2, portD, portD);
                     if (_showIndex)
                     {
                         SizeF s = g.MeasureString(v.ToString(), this.Font);
@@ -433,19 +432,19 @@ namespace CybeRix.Controls
                 {
                     int x, y;
                     // The outlet lies halfway between port positions OutP and OutP+1. With PortNum
-                    // 4 and OutP 0 that is π/4 past StartAngle. Its radius, Width/2 - portr/2,
+                    // 4 and OutP 0 that is π/4 past StartAngle. Its radius, Width/2 - portD/2,
                     // puts the dot against the rim.
-                    x = Convert.ToInt32(((this.Width / 2 - portr/2) * Math.Cos(Math.PI * (2* _outP+1) / _portNum + StartAngle))) + this.Width / 2;
-                    y = Convert.ToInt32(((this.Height / 2 - portr/2) * Math.Sin(Math.PI * (2 * _outP+1) / _portNum + StartAngle))) + this.Height / 2;
+                    x = Convert.ToInt32(((this.Width / 2 - portD/2) * Math.Cos(Math.PI * (2* _outP+1) / _portNum + StartAngle))) + this.Width / 2;
+                    y = Convert.ToInt32(((this.Height / 2 - portD/2) * Math.Sin(Math.PI * (2 * _outP+1) / _portNum + StartAngle))) + this.Height / 2;
 
                     g.DrawLine(backPen, x,y, this.Width / 2, this.Height / 2);
                     g.DrawLine(selectPen, x, y, this.Width / 2, this.Height / 2);
 
-                    g.FillEllipse(brush, this.Width / 2 - portr / 2, this.Height / 2 - portr / 2, portr, portr);
-                    g.DrawEllipse(p, this.Width / 2 - portr / 2, this.Height / 2 - portr / 2, portr, portr);
+                    g.FillEllipse(brush, this.Width / 2 - portD / 2, this.Height / 2 - portD / 2, portD, portD);
+                    g.DrawEllipse(p, this.Width / 2 - portD / 2, this.Height / 2 - portD / 2, portD, portD);
 
-                    g.FillEllipse(brush, x - portr / 2, y - portr / 2, portr, portr);
-                    g.DrawEllipse(p, x - portr / 2, y - portr / 2, portr, portr);
+                    g.FillEllipse(brush, x - portD / 2, y - portD / 2, portD, portD);
+                    g.DrawEllipse(p, x - portD / 2, y - portD / 2, portD, portD);
                 }
 
                 // The caption is drawn last so it stays above the pipes.

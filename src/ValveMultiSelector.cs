@@ -459,7 +459,7 @@ namespace CybeRix.Controls
                 SolidBrush nodeState;
                 Pen statePen0, blackPen0;
 
-                int nodeR = 2 * _portR;
+                int nodeD = 2 * _portR;
                 // Selected node index. Negative values clamp to 0, and values past the last port
                 // draw the hub and outlet in white.
                 var t = _selected - _startNum;
@@ -512,8 +512,8 @@ namespace CybeRix.Controls
                     // One brush is reused: the outer node is filled with the outer end's colour,
                     // then the inner node with the inner end's colour.
                     portState.Color = _points[(tag - StartNum) + _portNum].Gas;
-                    g.FillEllipse(portState, x - nodeR / 2, y - nodeR / 2, nodeR, nodeR);
-                    g.DrawEllipse(blackPen, x - nodeR / 2, y - nodeR / 2, nodeR, nodeR);
+                    g.FillEllipse(portState, x - nodeD / 2, y - nodeD / 2, nodeD, nodeD);
+                    g.DrawEllipse(blackPen, x - nodeD / 2, y - nodeD / 2, nodeD, nodeD);
                     if (_showIndex)
                     {
                         var tempSize = g.MeasureString(tag.ToString(), Font);
@@ -523,8 +523,8 @@ namespace CybeRix.Controls
                             y - (tempSize.Height * 7) / 16);
                     }
                     portState.Color = _points[tag - StartNum].Gas;
-                    g.FillEllipse(portState, x2 - nodeR / 2, y2 - nodeR / 2, nodeR, nodeR);
-                    g.DrawEllipse(blackPen, x2 - nodeR / 2, y2 - nodeR / 2, nodeR, nodeR);
+                    g.FillEllipse(portState, x2 - nodeD / 2, y2 - nodeD / 2, nodeD, nodeD);
+                    g.DrawEllipse(blackPen, x2 - nodeD / 2, y2 - nodeD / 2, nodeD, nodeD);
                     if (_showIndex)
                     {
                         var tempSize = g.MeasureString(tag.ToString(), Font);
@@ -534,20 +534,20 @@ namespace CybeRix.Controls
                     portState.Dispose();
                 }
                 // The outlet sits halfway between positions OutP and OutP + 1. With PortNum 4 and
-                // StartAngle 0, OutP 0 gives pi/4. Its radius stays nodeR/2 inside the edge so the
+                // StartAngle 0, OutP 0 gives pi/4. Its radius stays nodeD/2 inside the edge so the
                 // node is not cut off by the round region.
-                int xout = Convert.ToInt32(((Width / 2) - nodeR / 2) * Math.Cos(Math.PI * (2 * _outP + 1) / _portNum + StartAngle)) + Width / 2;
-                int yout = Convert.ToInt32(((Height / 2) - nodeR / 2) * Math.Sin(Math.PI * (2 * _outP + 1) / _portNum + StartAngle)) + Height / 2;
+                int xout = Convert.ToInt32(((Width / 2) - nodeD / 2) * Math.Cos(Math.PI * (2 * _outP + 1) / _portNum + StartAngle)) + Width / 2;
+                int yout = Convert.ToInt32(((Height / 2) - nodeD / 2) * Math.Sin(Math.PI * (2 * _outP + 1) / _portNum + StartAngle)) + Height / 2;
                 statePen0.Dispose();
                 statePen0 = new Pen(_outPoint.Gas, 2 * _pipeR);
                 g.DrawLine(blackPen0, xout, yout, Width / 2, Height / 2);
                 g.DrawLine(statePen0, xout, yout, Width / 2, Height / 2);
 
                 // The hub and outlet nodes are filled with the selected inner node's colour.
-                g.FillEllipse(nodeState, Width / 2 - nodeR / 2, Height / 2 - nodeR / 2, nodeR, nodeR);
-                g.DrawEllipse(blackPen, Width / 2 - nodeR / 2, Height / 2 - nodeR / 2, nodeR, nodeR);
-                g.FillEllipse(nodeState, xout - nodeR / 2, yout - nodeR / 2, nodeR, nodeR);
-                g.DrawEllipse(blackPen, xout - nodeR / 2, yout - nodeR / 2, nodeR, nodeR);
+                g.FillEllipse(nodeState, Width / 2 - nodeD / 2, Height / 2 - nodeD / 2, nodeD, nodeD);
+                g.DrawEllipse(blackPen, Width / 2 - nodeD / 2, Height / 2 - nodeD / 2, nodeD, nodeD);
+                g.FillEllipse(nodeState, xout - nodeD / 2, yout - nodeD / 2, nodeD, nodeD);
+                g.DrawEllipse(blackPen, xout - nodeD / 2, yout - nodeD / 2, nodeD, nodeD);
                 if (!string.IsNullOrEmpty(base.Text))
                 {
                     var tempSize = g.MeasureString(Text, Font);
