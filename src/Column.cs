@@ -163,7 +163,7 @@ namespace CybeRix.Controls
                 SolidBrush brush = new SolidBrush(_color);
                 // The black pen is 2 px wider and drawn first, so the coloured stroke on top
                 // leaves a 1 px outline on each side. Reversing the order hides the colour.
-                Pen pWight = new Pen(Color.Black, _diameter + 2);
+                Pen pBlack = new Pen(Color.Black, _diameter + 2);
                 Pen pColored = new Pen(_color, _diameter);
 
                 // 画柱左端
@@ -175,7 +175,7 @@ namespace CybeRix.Controls
                 g.DrawRectangle(p, Width - _terminalD, Height - _terminalD, _terminalD - 1, _terminalD - 1);
 
                 // 画直线黑色
-                g.DrawLine(pWight, _terminalD - 1, Height - _terminalD / 2 - 1, Width - _terminalD, Height - _terminalD / 2 - 1);
+                g.DrawLine(pBlack, _terminalD - 1, Height - _terminalD / 2 - 1, Width - _terminalD, Height - _terminalD / 2 - 1);
 
                 // 画直线着色 
                 g.DrawLine(pColored, 2, Height - _terminalD / 2 - 1, Width - 2, Height - _terminalD / 2 - 1);
@@ -194,20 +194,20 @@ namespace CybeRix.Controls
                 for (int i = 0; i < _circleNum; i++)
                 {
                     // 画椭圆黑色
-                    g.DrawEllipse(pWight, leftBias + i * circleD, _diameter / 2 + 1, ovalWidth, Height - _diameter / 2 - 3 - _terminalD / 2);
+                    g.DrawEllipse(pBlack, leftBias + i * circleD, _diameter / 2 + 1, ovalWidth, Height - _diameter / 2 - 3 - _terminalD / 2);
 
                     // 画椭圆着色
                     g.DrawEllipse(pColored, leftBias + i * circleD, _diameter / 2 + 1, ovalWidth, Height - _diameter / 2 - 3 - _terminalD / 2);
 
                     // 画下横接黑色
-                    g.DrawLine(pWight, leftBias + i * circleD + ovalWidth / 2, Height - _terminalD / 2 - 1, Width - _terminalD, Height - _terminalD / 2 - 1);
+                    g.DrawLine(pBlack, leftBias + i * circleD + ovalWidth / 2, Height - _terminalD / 2 - 1, Width - _terminalD, Height - _terminalD / 2 - 1);
 
                     // 画下横接着色
                     g.DrawLine(pColored, leftBias + i * circleD + ovalWidth / 2, Height - _terminalD / 2 - 1, Width - 2, Height - _terminalD / 2 - 1);
                 }
                 p.Dispose();
                 brush.Dispose();
-                pWight.Dispose();
+                pBlack.Dispose();
                 pColored.Dispose();
             }
             catch
@@ -224,19 +224,19 @@ namespace CybeRix.Controls
         private Color GetColor()
         {
             Color tmp = this.BackColor;
-            int maxLv = -1;
+            int minLv = -1;
 
             for (int i = 0; i < _points.Count; i++)
             {
                 // Node 0 seeds the running minimum.
                 if (i == 0)
                 {
-                    maxLv = _points[0].Level;
+                    minLv = _points[0].Level;
                     tmp = _points[0].Gas;
                 }
-                if (maxLv > _points[i].Level)
+                if (minLv > _points[i].Level)
                 {
-                    maxLv = _points[i].Level;
+                    minLv = _points[i].Level;
                     tmp = _points[i].Gas;
                 }
             }

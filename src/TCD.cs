@@ -43,12 +43,12 @@ namespace CybeRix.Controls
                 // The same value is ignored, so no repaint happens.
                 if (_isOpen != value)
                 {
-                    OnStatusChanged(value);
+                    OnIsOpenChanged(value);
                 }
             }
         }
 
-        private void OnStatusChanged(bool value)
+        private void OnIsOpenChanged(bool value)
         {
             _isOpen = value;
 
