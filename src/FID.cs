@@ -126,10 +126,7 @@ namespace CybeRix.Controls
             try
             {
                 Graphics g = pe.Graphics;
-                Pen pOnOff = new Pen(Color.Red, 1);
                 SolidBrush onOff = new SolidBrush(Color.Red);
-                Color transShadow = Color.FromArgb(100, _color);
-                Pen pred_transparent = new Pen(Color.White, 1);
 
                 // Status 3 draws a black dot in place of the red ignition dot, whatever IsIgniting
                 // is. The dot's corner sits at (2/3 Width, 3/4 Height), so a 60x80 control puts it
@@ -142,9 +139,7 @@ namespace CybeRix.Controls
                 {
                     g.FillEllipse(onOff, Width * 2 / 3, Height * 3 / 4, 4, 4);
                 }
-                pOnOff.Dispose();
                 onOff.Dispose();
-                pred_transparent.Dispose();
             }
             catch
             {

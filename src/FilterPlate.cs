@@ -57,7 +57,6 @@ namespace CybeRix.Controls
                 pIn.DashStyle = DashStyle.Custom;
                 // Dash lengths are multiples of the pen width: 3 on, 1 off.
                 pIn.DashPattern = new float[] { 3, 1 };
-                SolidBrush brush = new SolidBrush(Color.Black);
                 // Edge lines are inset by half the line width so the whole stroke stays inside.
                 // With LineWidth 4, the line sits at x = 2 and covers 0 to 4.
                 g.DrawLine(pOut, _lineWidth / 2, 0, _lineWidth / 2, h);
@@ -65,7 +64,6 @@ namespace CybeRix.Controls
                 g.DrawLine(pOut, w - 1 - _lineWidth / 2, 0, w - 1 - _lineWidth / 2, h);
                 pOut.Dispose();
                 pIn.Dispose();
-                brush.Dispose();
             }
             catch
             {

@@ -31,7 +31,6 @@ namespace CybeRix.Controls
                 Pen pen = new Pen(Color.Black, 1);
 
                 SolidBrush sb2 = new SolidBrush(Color.White);
-                SolidBrush sb = new SolidBrush(GetColor());
                 // The stem runs from h/8 down to the top of the ball. At 80x80 with Diameter 20 it
                 // spans y 10 to 50, and the bar goes right to 3w/4.
                 int _height2 = _height / 4;
@@ -43,7 +42,6 @@ namespace CybeRix.Controls
                 //绘制弹簧部分
                 //绘制弹簧竖线部分
                 int _height4 = _height / 15;
-                GraphicsPath path = new GraphicsPath();
                 // The spring box is w/5 wide and (h/4)*13/10 tall. At 80x80 it is (32,15,16,26).
                 g.FillRectangle(sb2, _width / 2 - _width / 10, _height / 2 - _height2 - _height4, _width / 5, _height2 * 13 / 10);
                 // Outline after fill. The spring picture here does not change with Checked.
@@ -60,8 +58,6 @@ namespace CybeRix.Controls
                 g.DrawEllipse(pen, _width * 3 / 4 - _width / 16, _height / 8 - _width/16, _width / 8, _width / 8);
                 pen.Dispose();
                 sb2.Dispose();
-                sb.Dispose();
-                path.Dispose();
             }
             catch
             { }

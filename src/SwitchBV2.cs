@@ -31,7 +31,6 @@ namespace CybeRix.Controls
                 Pen pen = new Pen(Color.Black, 1);
 
                 SolidBrush sb2 = new SolidBrush(Color.White);
-                SolidBrush sb = new SolidBrush(GetColor());
                 // The stem runs from h/8 down to the top of the ball. At 80x80 with Diameter 20 it
                 // spans y 10 to 50, and the bar goes right to 3w/4.
                 int _height2 = _height / 4;
@@ -64,7 +63,6 @@ namespace CybeRix.Controls
                 g.DrawEllipse(pen, _width * 3 / 4 - _width / 16, _height / 8 - _width / 16, _width / 8, _width / 8);
                 pen.Dispose();
                 sb2.Dispose();
-                sb.Dispose();
                 path.Dispose();
             }
             catch

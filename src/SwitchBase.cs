@@ -254,7 +254,6 @@ namespace CybeRix.Controls
 
                 //绘制画笔
                 Pen pen = new Pen(Color.Black, 1);
-                Pen pen1 = new Pen(Color.White, this.Diameter);
                 //绘制阀体
                 Point[] pts1 = new Point[]{
                     new Point(1, _height / 2),
@@ -275,7 +274,6 @@ namespace CybeRix.Controls
 
                 if (!String.IsNullOrEmpty(this.Text))
                 {
-                    SizeF size = g.MeasureString(this.Text, this.Font);
                     StringFormat format = new StringFormat();
                     format.Alignment = StringAlignment.Near;
                     // The label sits left-aligned in the upper half, clear of the body.
@@ -286,7 +284,6 @@ namespace CybeRix.Controls
                 }
                 sb.Dispose();
                 pen.Dispose();
-                pen1.Dispose();
             }
             catch
             { }
