@@ -32,8 +32,8 @@ namespace CybeRix.Controls
                 // Fill first, then outline, so the black border stays on top of the inner colour.
                 SolidBrush sb = new SolidBrush(InnerColor);
                 //镂空外圈
-                g.FillEllipse(sb, 1, 1, (int)width - 2, (int)height - 2);
-                g.DrawEllipse(pen, 1, 1, (int)width - 2, (int)height - 2);
+                g.FillEllipse(sb, 1, 1, width - 2, height - 2);
+                g.DrawEllipse(pen, 1, 1, width - 2, height - 2);
                 // Two lines from the top and bottom centre meet at the right middle. At 40x40 they
                 // run (20,1)-(39,20) and (20,39)-(39,20).
                 g.DrawLine(pen, width / 2, 1, width - 1, height / 2);

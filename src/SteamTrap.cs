@@ -34,16 +34,16 @@ namespace CybeRix.Controls
                 //中心用白色填充
                 SolidBrush sb2 = new SolidBrush(Color.White);
                 // The whole disc goes white first; the coloured half is laid on top of it.
-                g.FillEllipse(sb2, 1, 1, (int)width - 2, (int)height - 2);
+                g.FillEllipse(sb2, 1, 1, width - 2, height - 2);
                 
                 System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
                 // Angles run clockwise from the x axis, so starting at 315° and sweeping 180°
                 // covers the lower-right half. FillPath closes the arc with its chord.
-                gp.AddArc(1, 1, (int)width - 2, (int)height - 2, 315, 180);
+                gp.AddArc(1, 1, width - 2, height - 2, 315, 180);
                 // The outline comes after both fills so it lies on top.
                 g.FillPath(sb, gp);
                 //镂空外圈
-                g.DrawEllipse(pen, 1, 1, (int)width - 2, (int)height - 2);
+                g.DrawEllipse(pen, 1, 1, width - 2, height - 2);
                 pen.Dispose();
                 sb.Dispose();
                 sb2.Dispose();

@@ -239,12 +239,12 @@ namespace CybeRix.Controls
                 // draws after base.OnPaint is rotated too.
                 if (Rotation == ROTATION_DIR.VERTICAL_LEFT)
                 {
-                    g.TranslateTransform((float)this.Width, 0f);
+                    g.TranslateTransform(this.Width, 0f);
                     g.RotateTransform(90f);
                 }
                 else if (Rotation == ROTATION_DIR.VERTICAL_RIGHT)
                 {
-                    g.TranslateTransform(0, (float)this.Height);
+                    g.TranslateTransform(0, this.Height);
                     g.RotateTransform(-90f);
                 }
 

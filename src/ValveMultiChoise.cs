@@ -371,19 +371,19 @@ namespace CybeRix.Controls
 
                     if (selectV < _points.Count)
                     {
-                        selectPen = new Pen(_points[selectV].Gas, (float)_pipeR*2);
+                        selectPen = new Pen(_points[selectV].Gas, _pipeR*2);
 
                     brush = new SolidBrush(_points[selectV].Gas);
                     }
                     else
                     {
-                    selectPen = new Pen(Color.White, (float)_pipeR*2);
+                    selectPen = new Pen(Color.White, _pipeR*2);
 
                     brush = new SolidBrush(Color.White);
                     }
                 // Two pixels wider than selectPen and drawn first, so each pipe gets a 1px black
                 // edge.
-                backPen = new Pen(Color.Black,(float) _pipeR*2+2);
+                backPen = new Pen(Color.Black,_pipeR*2+2);
 
                 g.DrawEllipse(p, 1, 1, this.Width - 2, this.Height - 2);
 
