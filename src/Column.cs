@@ -106,7 +106,7 @@ namespace CybeRix.Controls
         /// </summary>
         [Category("自定义属性")]
         [Description("管道气路点")]
-        public System.Collections.Generic.List<PipeNode> Points
+        public List<PipeNode> Points
         {
             get => _points;
         }

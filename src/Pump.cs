@@ -76,7 +76,7 @@ namespace CybeRix.Controls
             GraphicsPath gp = new GraphicsPath();
             gp.AddEllipse(0, 0, this.Width, this.Height);
             Region old = this.Region;
-            this.Region = new System.Drawing.Region(gp);
+            this.Region = new Region(gp);
             old?.Dispose();
             gp.Dispose();
         }

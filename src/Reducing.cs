@@ -59,14 +59,14 @@ namespace CybeRix.Controls
                 int width = this.Width;
                 int height = this.Height;
 
-                System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
+                GraphicsPath gp = new GraphicsPath();
                 gp.AddLine(0, 0, width, height / 2);
                 gp.AddLine(width, height / 2, 0, height);
                 gp.AddLine(0, height, 0, 0);
                 // Closed explicitly: Mono clips an open figure's region to nothing.
                 gp.CloseFigure();
                 Region old = this.Region;
-                this.Region = new System.Drawing.Region(gp);
+                this.Region = new Region(gp);
                 old?.Dispose();
                 gp.Dispose();
             }
@@ -90,7 +90,7 @@ namespace CybeRix.Controls
                 Pen pen = new Pen(Color.Black, 1);
                 SolidBrush sb = new SolidBrush(_innerColor);
 
-                System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
+                GraphicsPath gp = new GraphicsPath();
                 // Same triangle one pixel smaller, so the 1-px outline stays inside the region. At
                 // 40x20 the tip is at (39,10) and the bottom corner at (0,19).
                 gp.AddLine(0, 0, width - 1, height / 2);

@@ -36,7 +36,7 @@ namespace CybeRix.Controls
                 // The whole disc goes white first; the coloured half is laid on top of it.
                 g.FillEllipse(sb2, 1, 1, width - 2, height - 2);
                 
-                System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
+                GraphicsPath gp = new GraphicsPath();
                 // Angles run clockwise from the x axis, so starting at 315° and sweeping 180°
                 // covers the lower-right half. FillPath closes the arc with its chord.
                 gp.AddArc(1, 1, width - 2, height - 2, 315, 180);

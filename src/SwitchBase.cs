@@ -168,7 +168,7 @@ namespace CybeRix.Controls
         /// <summary>
         /// 阀的气路源节点
         /// </summary>
-        [Category("自定义属性"), Description("阀的气路源节点"), TypeConverter(typeof(System.ComponentModel.CollectionConverter)), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [Category("自定义属性"), Description("阀的气路源节点"), TypeConverter(typeof(CollectionConverter)), DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public List<PipeNode> SourceNodes
         {
             // Content serialisation makes the designer fill this existing list, since it has no

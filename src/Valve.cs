@@ -11,13 +11,13 @@ namespace CybeRix.Controls
     /// Two-way valve. Each odd port i is linked either to i-1 or to i+1, and the choice flips with
     /// Checked XOR Reverted. With 4 ports: false gives 1–0 and 3–2; true gives 1–2 and 3–0.
     /// </summary>
-    public class Valve : System.Windows.Forms.Control, IPipeBody
+    public class Valve : Control, IPipeBody
     {
         private bool _reverted;
         private bool _checked;
         private bool _showIndex;
-        private System.Drawing.Bitmap ValveState0 = global::CybeRix.Controls.Properties.Resources.Valve_0;
-        private System.Drawing.Bitmap ValveState1 = global::CybeRix.Controls.Properties.Resources.Valve_1;
+        private Bitmap ValveState0 = Properties.Resources.Valve_0;
+        private Bitmap ValveState1 = Properties.Resources.Valve_1;
 
         private int _portNum = 4;
         private List<PipeNode> _points = new List<PipeNode>();
@@ -145,7 +145,7 @@ namespace CybeRix.Controls
 
         [Description("阀的气路源节点"), Category("自定义属性")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [System.ComponentModel.TypeConverter(typeof(CollectionConverter))]
+        [TypeConverter(typeof(CollectionConverter))]
         public List<PipeNode> SourceNodes
         {
             get { return _sourceNodes; }
@@ -200,10 +200,10 @@ namespace CybeRix.Controls
             base.OnResize(e);
             if (Size.Height != Size.Width)
             {
-                Size = new System.Drawing.Size(Size.Width, Size.Width);
+                Size = new Size(Size.Width, Size.Width);
             }
 
-            System.Drawing.Drawing2D.GraphicsPath p = new System.Drawing.Drawing2D.GraphicsPath();
+            GraphicsPath p = new GraphicsPath();
             p.AddEllipse(0, 0, this.Width, this.Height);
             Region old = Region;
             Region = new Region(p);

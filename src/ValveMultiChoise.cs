@@ -12,7 +12,7 @@ namespace CybeRix.Controls
     /// Selected counts from StartNum, so port index = Selected - StartNum. A negative index is
     /// treated as 0, and an index past the last port links nothing.
     /// </summary>
-    public class ValveMultiChoise : System.Windows.Forms.Control, IPipeBody
+    public class ValveMultiChoise : Control, IPipeBody
     {
         private int _selected = 0;
         private int _startP = 0;
@@ -20,8 +20,8 @@ namespace CybeRix.Controls
         private int _startNum = 0;
         private double _startAngle = 0;
         private bool _showIndex;
-        private System.Drawing.Bitmap ValveState0 = global::CybeRix.Controls.Properties.Resources.Valve_0;
-        private System.Drawing.Bitmap ValveState1 = global::CybeRix.Controls.Properties.Resources.Valve_1;
+        private Bitmap ValveState0 = Properties.Resources.Valve_0;
+        private Bitmap ValveState1 = Properties.Resources.Valve_1;
         private int _portNum = 4;
         private int _portR = 7;
         private int _pipeR = 3;
@@ -329,10 +329,10 @@ namespace CybeRix.Controls
             base.OnResize(e);
             if (Size.Height != Size.Width)
             {
-                Size = new System.Drawing.Size(Size.Width, Size.Width);
+                Size = new Size(Size.Width, Size.Width);
             }
 
-            System.Drawing.Drawing2D.GraphicsPath p = new System.Drawing.Drawing2D.GraphicsPath();
+            GraphicsPath p = new GraphicsPath();
             p.AddEllipse(0, 0, this.Width, this.Height);
             Region old = Region;
             Region = new Region(p);
