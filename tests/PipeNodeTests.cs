@@ -67,10 +67,10 @@ namespace CybeRix.Controls.Tests
         {
             var loop = new[] { new PipeNode(), new PipeNode(), new PipeNode() };
             var bodies = new[] { new CountingBody(), new CountingBody(), new CountingBody() };
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < loop.Length; i++)
             {
                 loop[i].SetBody(bodies[i]);
-                loop[i].Link(loop[(i + 1) % 3]);
+                loop[i].Link(loop[(i + 1) % loop.Length]);
             }
 
             loop[0].Gas = Color.Red;
